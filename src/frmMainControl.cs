@@ -257,7 +257,7 @@ namespace Mbox2Pst
                     for (int i = 1; i <= n; i++)
                     {
                         PdfContentByte background = stamper.GetUnderContent(i);
-                        iTextSharp.text.Font font = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 40);
+                        iTextSharp.text.Font font = new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 40);
                         iTextSharp.text.Rectangle pagesize = reader.GetPageSizeWithRotation(i);
 
                         // Add a Phrase on top of the page contents.
@@ -272,7 +272,7 @@ namespace Mbox2Pst
                         PdfGState gstate = new PdfGState();
                         gstate.FillOpacity = 0.8f;
                         contentAbove.SetGState(gstate);
-                        contentAbove.SetColorFill(BaseColor.BLUE);
+                        contentAbove.SetColorFill(BaseColor.Blue);
                         ColumnText.ShowTextAligned(contentAbove, Element.ALIGN_CENTER, anotherPhrase, pagesize.Width / 2, pagesize.Height / 2, 0);
                         contentAbove.RestoreState();
 
@@ -284,7 +284,7 @@ namespace Mbox2Pst
                         PdfGState gstate1 = new PdfGState();
                         gstate1.FillOpacity = 0.4f;
                         content.SetGState(gstate1);
-                        content.SetColorFill(BaseColor.BLUE);
+                        content.SetColorFill(BaseColor.Blue);
                         content.BeginText();
                         // The second stamp is drawn under the page content at 45 degrees and 0.4
                         // opacity, so slide content can cover it.
