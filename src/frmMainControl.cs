@@ -349,7 +349,7 @@ namespace Mbox2Pst
                     string strNameOnly = string.Empty;
                     // This takes the file name without its last extension. For example,
                     // "C:\Decks\a.b.pptx" gives "a.b".
-                    int iFind = strSourceFile.LastIndexOf('\\');
+                    int iFind = strSourceFile.LastIndexOf(Path.DirectorySeparatorChar);
                     if (iFind != -1)
                     {
                         strNameOnly = strSourceFile.Substring(iFind + 1);
@@ -361,15 +361,15 @@ namespace Mbox2Pst
                     string strOutFolder;
                     // The output root is the chosen output folder plus the last segment of the
                     // source folder. For example, "D:\Out\Converted-0412-031522" with source
-                    // "C:\Decks" gives "D:\Out\Converted-0412-031522\Decks". With no backslash in
+                    // "C:\Decks" gives "D:\Out\Converted-0412-031522\Decks". With no separator in
                     // g_PathSource, files go straight into the output folder.
-                    iFind = g_PathSource.LastIndexOf('\\');
+                    iFind = g_PathSource.LastIndexOf(Path.DirectorySeparatorChar);
                     if (iFind != -1)
                     {
                         strOutFolder = g_PathSource.Substring(iFind + 1);
                         try
                         {
-                            strOutFolder = textBox3.Text + "\\" + strOutFolder;
+                            strOutFolder = textBox3.Text + Path.DirectorySeparatorChar + strOutFolder;
                             if (!Directory.Exists(strOutFolder))
                                 Directory.CreateDirectory(strOutFolder);
                         }
@@ -380,25 +380,25 @@ namespace Mbox2Pst
                     else
                         strOutFolder = textBox3.Text;
 
-                    // Every source path must begin with g_PathSource plus one backslash. For
+                    // Every source path must begin with g_PathSource plus one path separator. For
                     // example, g_PathSource "C:\Decks" and file "C:\Decks\Q1\Sub\a.pptx" give
-                    // strRelative "Q1\Sub\a.pptx". The loop below turns each segment before a
-                    // backslash into an output subfolder.
+                    // strRelative "Q1\Sub\a.pptx". The loop below turns each segment before a path
+                    // separator into an output subfolder.
                     string strRelative = strSourceFile.Substring(iSorceLength + 1);
-                    if (g_PathSource.LastIndexOf('\\') != -1)
+                    if (g_PathSource.LastIndexOf(Path.DirectorySeparatorChar) != -1)
                     {
-                        iFind = strRelative.IndexOf('\\');
+                        iFind = strRelative.IndexOf(Path.DirectorySeparatorChar);
                         while (iFind != -1)
                         {
                             // The folder path grows one segment at a time, and each level is
                             // created before the next is added. For "Q1\Sub\a.pptx" this creates
                             // "...\Decks\Q1" and then "...\Decks\Q1\Sub", leaving "a.pptx" in
                             // strRelative.
-                            strOutFolder = strOutFolder + "\\" + strRelative.Substring(0, iFind);
+                            strOutFolder = strOutFolder + Path.DirectorySeparatorChar + strRelative.Substring(0, iFind);
                             if (!Directory.Exists(strOutFolder))
                                 Directory.CreateDirectory(strOutFolder);
                             strRelative = strRelative.Remove(0, iFind + 1);
-                            iFind = strRelative.IndexOf('\\');
+                            iFind = strRelative.IndexOf(Path.DirectorySeparatorChar);
                         }
                     }
 
@@ -415,7 +415,7 @@ namespace Mbox2Pst
                         g_FileName = string.Empty;
                         // g_FileName must be set before doAppendText(int), which writes it into
                         // the log as the destination name.
-                        g_FileName = strOutFolder + "\\" + strNameOnly + ".pdf";
+                        g_FileName = strOutFolder + Path.DirectorySeparatorChar + strNameOnly + ".pdf";
                         doAppendText(i + 1);
 
                         int iErrCode = 0;
@@ -1270,7 +1270,7 @@ namespace Mbox2Pst
                     // file. Run cuts that prefix off every path. Files from one multi-select
                     // dialog share that folder, so strRelative is just the file name. With an
                     // empty selection the index throws and the catch below swallows it.
-                    int iFind = arrFileList[0].ToString().LastIndexOf('\\');
+                    int iFind = arrFileList[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                     if (iFind != -1)
                     {
                         g_PathSource = arrFileList[0].ToString().Substring(0, iFind);
@@ -1329,7 +1329,7 @@ namespace Mbox2Pst
                         // "Converted-0412-031522".
                         string ConvertedDateTime = dt.ToString("MMdd-hhmmss");
                         string strSelectedPath = frmFolderBrowserDialog.SelectedPath;
-                        strSelectedPath += "\\Converted-" + ConvertedDateTime;
+                        strSelectedPath += Path.DirectorySeparatorChar + "Converted-" + ConvertedDateTime;
                         System.IO.Directory.CreateDirectory(strSelectedPath);
                         textBox3.Text = strSelectedPath;
                         strOutputNote = "(Duplicated files are indexed.)";

@@ -6,6 +6,84 @@ using Xunit;
 
 public class ConvertTests
 {
+    static void PickFolder(frmMainControl form, string source)
+    {
+        Ui.Get<FolderBrowserDialog>(form, "frmFolderBrowserDialog").SelectedPath = source;
+        using (Dialogs.Answer(DialogResult.OK))
+            Ui.Click(form, "pbHoleB_Click");
+    }
+
+    /// <summary>
+    /// Clicks Convert, picks output as the output folder and answers each message box after it.
+    /// </summary>
+    static Dialogs StartConverting(frmMainControl form, string output, DialogResult answer)
+    {
+        Dialogs dialogs = new Dialogs(dialog =>
+        {
+            Ui.Get<FolderBrowserDialog>(form, "frmFolderBrowserDialog").SelectedPath = output;
+            dialog.DialogResult = dialog.GetType().Name == "MessageBoxForm" ? answer : DialogResult.OK;
+        });
+        Ui.Click(form, "pbPpt2PdfG_Click");
+        return dialogs;
+    }
+
+    [Fact]
+    public void ConvertingAFolderWritesOneStampedPdfPerDeckBelowTheOutputFolder()
+    {
+        string source = Path.Combine(Ui.NewFolder(), "Decks");
+        Ui.Deck(source, "two", 2, "pptx");
+        Ui.Deck(Path.Combine(source, "Old"), "one", 1, "ppt");
+        string output = Ui.NewFolder();
+
+        using (frmMainControl form = Ui.Open())
+        {
+            PickFolder(form, source);
+            Assert.Equal("2 files selected", Ui.Get<Label>(form, "label1").Text);
+
+            using (Dialogs dialogs = StartConverting(form, output, DialogResult.OK))
+            {
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+
+                string log = Ui.Get<TextBox>(form, "textBox2").Text;
+                Assert.Equal(2, log.Split(new[] { "Status : Converted" }, System.StringSplitOptions.None).Length - 1);
+                Assert.Contains("Conversion Finished!!", log);
+                Assert.StartsWith("Conversion Finished!!", dialogs.Messages[0]);
+                Assert.Contains("trial version", dialogs.Messages[1]);
+            }
+        }
+
+        string[] converted = Directory.GetDirectories(output, "Converted-*");
+        Assert.Single(converted);
+        string decks = Path.Combine(converted[0], "Decks");
+        Assert.True(Ui.Stamped(Path.Combine(decks, "two.pdf"), 2));
+        Assert.True(File.Exists(Path.Combine(decks, "Old", "one.pdf")));
+    }
+
+    [Fact]
+    public void AbortingStopsBeforeTheNextFile()
+    {
+        string source = Ui.NewFolder();
+        Ui.Deck(source, "first", 1, "pptx");
+        Ui.Deck(source, "second", 1, "pptx");
+        string output = Ui.NewFolder();
+
+        using (frmMainControl form = Ui.Open())
+        {
+            PickFolder(form, source);
+            using (Dialogs dialogs = StartConverting(form, output, DialogResult.Yes))
+            {
+                Ui.Click(form, "button1_Click");
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+
+                Assert.Equal("Do you want to Abort Converting operation...?", dialogs.Messages[0]);
+                Assert.StartsWith("Conversion Aborted!!", dialogs.Messages[1]);
+                Assert.Contains("Conversion Aborted!!", Ui.Get<TextBox>(form, "textBox2").Text);
+            }
+        }
+
+        Assert.True(Directory.GetFiles(output, "*.pdf", SearchOption.AllDirectories).Length < 2);
+    }
+
     [Fact]
     public void ConvertWithoutSourceFilesWarnsAndStartsNoRun()
     {

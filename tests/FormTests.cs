@@ -17,7 +17,7 @@ public class FormTests
     }
 
     [Fact]
-    public void PickingFilesCountsThem()
+    public void PickingFilesCountsThemAndTakesTheFirstFilesFolderAsSourceRoot()
     {
         string folder = Ui.NewFolder();
         File.WriteAllText(Path.Combine(folder, "a.pptx"), "");
@@ -34,6 +34,7 @@ public class FormTests
                 Ui.Click(form, "pbPpt2PdfB_Click");
 
             Assert.Equal("2 files selected", Ui.Get<Label>(form, "label1").Text);
+            Assert.Equal(folder, Ui.Get<string>(form, "g_PathSource"));
         }
     }
 
