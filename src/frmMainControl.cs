@@ -1201,6 +1201,10 @@ namespace Mbox2Pst
                     string t = thprocess.ProcessName.ToLower();
                     if (t.Contains("officeapplication")) thprocess.Kill();
                 }
+
+                // The question is answered, so closing does not ask it again.
+                this.FormClosing -= new FormClosingEventHandler(this.frmMainControl_FormClosing);
+                this.Close();
             }
         }
 

@@ -62,6 +62,23 @@ public class FormTests
     }
 
     [Fact]
+    public void ExitEndsTheProgramAfterOneQuestionOnYesOnly()
+    {
+        frmMainControl form = Ui.Open();
+        using (Dialogs no = Dialogs.Answer(DialogResult.No))
+            Ui.Click(form, "pbExit_Click");
+        Assert.True(form.Visible);
+
+        using (Dialogs yes = Dialogs.Answer(DialogResult.Yes))
+        {
+            Ui.Click(form, "pbExit_Click");
+
+            Assert.Single(yes.Messages);
+        }
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
     public void ClosingTheWindowAsksAndClosesOnYesOnly()
     {
         frmMainControl form = Ui.Open();
