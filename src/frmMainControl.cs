@@ -480,8 +480,11 @@ namespace Mbox2Pst
                     returnValue = TopMostMessageBox.Show(strResult, strMsgTitle);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // A run stopped by an error still resets the form, so the next run can start.
+                SetEmptyGrid();
+                DialogResult returnValue = TopMostMessageBox.Show(ex.Message, strMsgTitle);
             }
 
         }

@@ -60,6 +60,27 @@ public class ConvertTests
     }
 
     [Fact]
+    public void ARunStoppedByAnErrorResetsTheFormAndSaysWhy()
+    {
+        // Q1.pptx is written as Decks/Q1.pdf, so no output folder Q1.pdf can be made for a.pptx.
+        string source = Path.Combine(Ui.NewFolder(), "Decks");
+        Ui.Deck(source, "Q1", 1, "pptx");
+        Ui.Deck(Path.Combine(source, "Q1.pdf"), "a", 1, "pptx");
+
+        using (frmMainControl form = Ui.Open())
+        {
+            PickFolder(form, source);
+            using (Dialogs dialogs = StartConverting(form, Ui.NewFolder(), DialogResult.OK))
+            {
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+
+                Assert.Equal("Start", Ui.Get<Button>(form, "button2").Text);
+                Assert.Contains("Q1.pdf", Assert.Single(dialogs.Messages));
+            }
+        }
+    }
+
+    [Fact]
     public void AbortingStopsBeforeTheNextFile()
     {
         string source = Ui.NewFolder();
