@@ -313,8 +313,7 @@ namespace Mbox2Pst
                 try
                 {
                     // If construction fails, objConverter stays null. Each later call on it then
-                    // throws into its own catch, so no file is converted, but the finish message
-                    // is still shown.
+                    // throws into its own catch, so every file is logged and counted as failed.
                     objConverter = new SautinSoft.UseOffice();
                     objConverter.Serial = "YOUR-SERIAL-HERE";
                 }
@@ -338,6 +337,7 @@ namespace Mbox2Pst
                 }
 
                 int iSorceLength = g_PathSource.Length;
+                int iFailed = 0;
 
                 // The abort flag is checked once per file, before any work on that file starts.
                 for (int i = 0; i < arrFileList.Count; i++)
@@ -437,16 +437,25 @@ namespace Mbox2Pst
                             }
                         }
 
-                        // The status line is written only for a zero return code. Any other code
-                        // leaves the log entry without a status.
+                        // Only a zero return code counts as converted. Any other code, or an
+                        // exception below, is logged as failed and counted for the result.
                         if (iErrCode == 0)
                         {
                             doAppendText("     Status : Converted");
                             doAppendText("\r\n");
                         }
+                        else
+                        {
+                            iFailed++;
+                            doAppendText("     Status : Failed");
+                            doAppendText("\r\n");
+                        }
                     }
                     catch
                     {
+                        iFailed++;
+                        doAppendText("     Status : Failed");
+                        doAppendText("\r\n");
                     }
                 }
 
@@ -466,6 +475,8 @@ namespace Mbox2Pst
                 else
                     strResult = "Conversion Finished!!";
 
+                if (iFailed > 0)
+                    strResult += "\rFailed Files : " + iFailed;
                 strResult += "\rOutput Folder : " + textBox3.Text.Trim();
 
                 doAppendText(strResult);

@@ -33,12 +33,13 @@ public class ConvertTests
         string source = Path.Combine(Ui.NewFolder(), "Decks");
         Ui.Deck(source, "two", 2, "pptx");
         Ui.Deck(Path.Combine(source, "Old"), "one", 1, "ppt");
+        File.WriteAllText(Path.Combine(source, "broken.pptx"), "not a presentation");
         string output = Ui.NewFolder();
 
         using (frmMainControl form = Ui.Open())
         {
             PickFolder(form, source);
-            Assert.Equal("2 files selected", Ui.Get<Label>(form, "label1").Text);
+            Assert.Equal("3 files selected", Ui.Get<Label>(form, "label1").Text);
 
             using (Dialogs dialogs = StartConverting(form, output, DialogResult.OK))
             {
@@ -46,8 +47,9 @@ public class ConvertTests
 
                 string log = Ui.Get<TextBox>(form, "textBox2").Text;
                 Assert.Equal(2, log.Split(new[] { "Status : Converted" }, System.StringSplitOptions.None).Length - 1);
+                Assert.Contains("Status : Failed", log);
                 Assert.Contains("Conversion Finished!!", log);
-                Assert.StartsWith("Conversion Finished!!", dialogs.Messages[0]);
+                Assert.StartsWith("Conversion Finished!!\rFailed Files : 1\r", dialogs.Messages[0]);
                 Assert.Contains("trial version", dialogs.Messages[1]);
             }
         }
