@@ -1156,6 +1156,11 @@ namespace Mbox2Pst
         {
             try
             {
+                // The worker reads arrFileList and g_PathSource, so they are not replaced while
+                // a run is active (button2 reads "Convert").
+                if (button2.Text == "Convert")
+                    return;
+
                 ArrayList aryTopMostList = new ArrayList();
                 csSourceFilesGrid tempGs = null;
 
@@ -1280,6 +1285,11 @@ namespace Mbox2Pst
         {
             try
             {
+                // The worker reads arrFileList and g_PathSource, so they are not replaced while
+                // a run is active (button2 reads "Convert").
+                if (button2.Text == "Convert")
+                    return;
+
                 if (openFileDialog2.ShowDialog() == DialogResult.OK)
                 {
                     GetFiles(string.Empty, openFileDialog2.FileNames);
