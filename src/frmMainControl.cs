@@ -118,7 +118,6 @@ namespace Mbox2Pst
         private void GetFiles(string FolderPath, string[] strsource)
         {
             string FileName;
-            int iCnt;
 
             // Only the conversion list is cleared on each call. gridSource and alsources keep
             // earlier names, and the grid adds only names not seen before. Conversion uses just
@@ -135,7 +134,7 @@ namespace Mbox2Pst
                         arrFileList.Add(FileName);
                         csSourceFilesGrid gs = new csSourceFilesGrid();
                         gs.FileName = FileName;
-                        iCnt = iFileCounter++;
+                        iFileCounter++;
                         gridSource.Add(gs);
                     }
                 }
@@ -145,22 +144,19 @@ namespace Mbox2Pst
                 foreach (string addstring in strsource)
                 {
                     FileName = addstring;
-                    int z = arrFileList.Add(FileName);
+                    arrFileList.Add(FileName);
 
                     if (!alsources.Contains(FileName))
                     {
                         csSourceFilesGrid gs = new csSourceFilesGrid();
                         gs.FileName = FileName;
-                        iCnt = iFileCounter++;
+                        iFileCounter++;
                         gridSource.Add(gs);
                         alsources.Add(FileName);
                     }
                 }
             }
-            if (arrFileList.Count != 0)
-                label1.Text = arrFileList.Count.ToString() + " files selected";
-            else
-                label1.Text = arrFileList.Count.ToString() + " files selected";
+            label1.Text = arrFileList.Count.ToString() + " files selected";
 
 
             // DataSource is cleared first so the grid rebinds to the same list instance with its
@@ -329,7 +325,7 @@ namespace Mbox2Pst
                     if (ret == 4)
                     {
                         string strMessage = "Requires Office Excel is registered in IE Object!!";
-                        DialogResult ireturnValue = TopMostMessageBox.Show(strMessage, strMsgTitle);
+                        TopMostMessageBox.Show(strMessage, strMsgTitle);
                     }
                 }
                 catch
@@ -412,7 +408,6 @@ namespace Mbox2Pst
                         if (File.Exists(strTempFile))
                             File.Delete(strTempFile);
 
-                        g_FileName = string.Empty;
                         // g_FileName must be set before doAppendText(int), which writes it into
                         // the log as the destination name.
                         g_FileName = strOutFolder + Path.DirectorySeparatorChar + strNameOnly + ".pdf";
@@ -495,7 +490,7 @@ namespace Mbox2Pst
             {
                 // A run stopped by an error still resets the form, so the next run can start.
                 SetEmptyGrid();
-                DialogResult returnValue = TopMostMessageBox.Show(ex.Message, strMsgTitle);
+                TopMostMessageBox.Show(ex.Message, strMsgTitle);
             }
 
         }
@@ -913,7 +908,6 @@ namespace Mbox2Pst
 
         private void doAppendText(int Total)
         {
-            bool Result = true;
             try
             {
                 // When called from the worker thread, this falls through to the label5 check and
@@ -953,41 +947,33 @@ namespace Mbox2Pst
                 else if (Total != -2)
                 {
                     label5.Visible = true;
-                    string strNewText = string.Empty;
-                    strNewText = strNewText + Total.ToString() + " Files Converted...";
-                    label5.Text = strNewText;
+                    label5.Text = Total.ToString() + " Files Converted...";
 
                 }
 
-                if (Result == true)
-                {
-                    Result = false;
-
-                    string strConvertedFile = string.Empty;
-                    strConvertedFile = "1) Source File : ";
-                    // Total is a 1-based file index and must be between 1 and arrFileList.Count.
-                    // Any other value throws here, and the catch drops the log entry after the
-                    // labels have already been updated.
-                    strConvertedFile += arrFileList[Total - 1].ToString();
-                    textBox2.AppendText(strConvertedFile);
-                    textBox2.AppendText("\r\n");
+                string strConvertedFile = "1) Source File : ";
+                // Total is a 1-based file index and must be between 1 and arrFileList.Count.
+                // Any other value throws here, and the catch drops the log entry after the
+                // labels have already been updated.
+                strConvertedFile += arrFileList[Total - 1].ToString();
+                textBox2.AppendText(strConvertedFile);
+                textBox2.AppendText("\r\n");
 
 
-                    strConvertedFile = "2) File Size : ";
-                    long iFileSize = new System.IO.FileInfo(arrFileList[Total - 1].ToString()).Length;
-                    strConvertedFile += iFileSize.ToString();
-                    textBox2.AppendText(strConvertedFile);
-                    textBox2.AppendText("\r\n");
+                strConvertedFile = "2) File Size : ";
+                long iFileSize = new System.IO.FileInfo(arrFileList[Total - 1].ToString()).Length;
+                strConvertedFile += iFileSize.ToString();
+                textBox2.AppendText(strConvertedFile);
+                textBox2.AppendText("\r\n");
 
-                    strConvertedFile = "3) Destination File: ";
-                    textBox2.AppendText(strConvertedFile);
-                    textBox2.AppendText("\r\n");
+                strConvertedFile = "3) Destination File: ";
+                textBox2.AppendText(strConvertedFile);
+                textBox2.AppendText("\r\n");
 
-                    strConvertedFile = "     File Name : ";
-                    strConvertedFile += g_FileName;
-                    textBox2.AppendText(strConvertedFile);
-                    textBox2.AppendText("\r\n");
-                }
+                strConvertedFile = "     File Name : ";
+                strConvertedFile += g_FileName;
+                textBox2.AppendText(strConvertedFile);
+                textBox2.AppendText("\r\n");
             }
             catch
             {
@@ -1045,7 +1031,7 @@ namespace Mbox2Pst
                 {
                     label5.Text = "Idly...";
 
-                    bool bRet = label1.Focus();
+                    label1.Focus();
                     arrFileList.Clear();
                     textBox1.Text = string.Empty;
                     textBox3.Text = string.Empty;
@@ -1076,7 +1062,7 @@ namespace Mbox2Pst
 
                     // Invoke is synchronous, so the worker waits until the reset has finished on
                     // the UI thread.
-                    object dr = Invoke(FormResetEvent, new object[] { });
+                    Invoke(FormResetEvent, new object[] { });
                 }
             }
             catch
@@ -1162,7 +1148,6 @@ namespace Mbox2Pst
                     return;
 
                 ArrayList aryTopMostList = new ArrayList();
-                csSourceFilesGrid tempGs = null;
 
                 if (frmFolderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -1170,7 +1155,6 @@ namespace Mbox2Pst
                     g_PathSource = frmFolderBrowserDialog.SelectedPath;
 
                     arrFileList.Clear();
-                    int iCnt = 1;
 
                     // This searches the whole folder tree and matches .pptx and .ppt by extension,
                     // ignoring case.
@@ -1178,20 +1162,15 @@ namespace Mbox2Pst
                     {
                         if (strFilePath.ToLower().EndsWith(".pptx") || strFilePath.ToLower().EndsWith(".ppt"))
                         {
-                            int z = arrFileList.Add(strFilePath);
+                            arrFileList.Add(strFilePath);
                             csSourceFilesGrid tpGs = new csSourceFilesGrid();
                             tpGs.FileName = strFilePath;
-                            tempGs = tpGs;
-                            int cnt = iCnt++;
-                            int zz = aryTopMostList.Add(tempGs);
+                            aryTopMostList.Add(tpGs);
                         }
                     }
 
 
-                    if (arrFileList.Count != 0)
-                        label1.Text = arrFileList.Count.ToString() + " files selected";
-                    else
-                        label1.Text = arrFileList.Count.ToString() + " files selected";
+                    label1.Text = arrFileList.Count.ToString() + " files selected";
 
 
                     // The same ArrayList instance is rebound. Clearing DataSource first forces the
@@ -1229,17 +1208,17 @@ namespace Mbox2Pst
 
         private void pbMoreApps_Click(object sender, EventArgs e)
         {
-            DialogResult dialogAbout = new About().ShowDialog();
+            new About().ShowDialog();
         }
 
         private void pbDevHub_Click(object sender, EventArgs e)
         {
-            Process myProcess = Process.Start("http://www.converter.example");
+            Process.Start("http://www.converter.example");
         }
 
         private void pbWeb_Click(object sender, EventArgs e)
         {
-            Process myProcess = Process.Start("http://www.converter.example");
+            Process.Start("http://www.converter.example");
         }
 
         private void button4_Click(object sender, EventArgs e)
@@ -1341,7 +1320,7 @@ namespace Mbox2Pst
                     {
                         strResult = "No any Source Files Found!";
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
-                        DialogResult result = System.Windows.Forms.MessageBox.Show(strResult, strMsgTitle, buttons, MessageBoxIcon.Warning);
+                        System.Windows.Forms.MessageBox.Show(strResult, strMsgTitle, buttons, MessageBoxIcon.Warning);
                         return;
                     }
 
@@ -1369,7 +1348,6 @@ namespace Mbox2Pst
                     // the folder was created.
                     if (!(textBox3.Text.Trim() == string.Empty))
                     {
-                        func = null;
                         // A new worker thread is created for every run. A Thread object cannot be
                         // started twice.
                         func = new Thread(Run);
@@ -1381,9 +1359,7 @@ namespace Mbox2Pst
                             textBox2.AppendText("\r\n");
                             textBox2.AppendText("\r\n");
 
-                            string strConvertedFile = string.Empty;
-                            strConvertedFile += "Number of Source Files : ";
-                            strConvertedFile = strConvertedFile + arrFileList.Count;
+                            string strConvertedFile = "Number of Source Files : " + arrFileList.Count;
                             textBox2.AppendText(strConvertedFile);
                             textBox2.AppendText("\r\n");
 
@@ -1398,14 +1374,14 @@ namespace Mbox2Pst
                     {
                         string strMassage2 = "Please Select a Source File(s)!";
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
-                        DialogResult result = System.Windows.Forms.MessageBox.Show(strMassage2, strMsgTitle, buttons, MessageBoxIcon.Warning);
+                        System.Windows.Forms.MessageBox.Show(strMassage2, strMsgTitle, buttons, MessageBoxIcon.Warning);
                         return;
                     }
                 }
             }
             catch (Exception ex)
             {
-                DialogResult ret = System.Windows.Forms.MessageBox.Show(ex.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
             }
 
 
