@@ -22,7 +22,7 @@ namespace Mbox2Pst
         private string g_FileName;
         private bool g_bTrail;
         private bool g_Abort;
-        private Thread func;
+        private Thread workerThread;
         private string g_PathSource;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ProgressBar progressBar1;
@@ -1239,8 +1239,8 @@ namespace Mbox2Pst
             // still finishes.
             if (button2.Text == "Convert")
             {
-                if (func != null)
-                    func.Suspend();
+                if (workerThread != null)
+                    workerThread.Suspend();
 
                 string message = "Do you want to Abort Converting operation...?";
                 MessageBoxButtons buttons = MessageBoxButtons.YesNo;
@@ -1251,8 +1251,8 @@ namespace Mbox2Pst
                 else
                     g_Abort = false;
 
-                if (func != null)
-                    func.Resume();
+                if (workerThread != null)
+                    workerThread.Resume();
             }
         }
 
@@ -1297,8 +1297,8 @@ namespace Mbox2Pst
                 // during one, offers to abort it.
                 if (button2.Text == "Convert")
                 {
-                    if (func != null)
-                        func.Suspend();
+                    if (workerThread != null)
+                        workerThread.Suspend();
 
                     string message = "Do you want to Abort Converting operation...?";
                     MessageBoxButtons buttons = MessageBoxButtons.YesNo;
@@ -1309,8 +1309,8 @@ namespace Mbox2Pst
                     else
                         g_Abort = false;
 
-                    if (func != null)
-                        func.Resume();
+                    if (workerThread != null)
+                        workerThread.Resume();
                 }
                 else
                 {
@@ -1350,9 +1350,9 @@ namespace Mbox2Pst
                     {
                         // A new worker thread is created for every run. A Thread object cannot be
                         // started twice.
-                        func = new Thread(Run);
+                        workerThread = new Thread(Run);
 
-                        if (func != null)
+                        if (workerThread != null)
                         {
                             textBox2.Clear();
                             textBox2.Text = "PDF OUTPUT FILE INFORMATION\r\n\r\n\r\n";
@@ -1368,7 +1368,7 @@ namespace Mbox2Pst
 
                         button1.Visible = true;
                         label5.Visible = true;
-                        func.Start();
+                        workerThread.Start();
                     }
                     else
                     {

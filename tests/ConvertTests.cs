@@ -43,7 +43,7 @@ public class ConvertTests
 
             using (Dialogs dialogs = StartConverting(form, output, DialogResult.OK))
             {
-                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "workerThread").IsAlive);
 
                 string log = Ui.Get<TextBox>(form, "textBox2").Text;
                 Assert.Equal(2, log.Split(new[] { "Status : Converted" }, System.StringSplitOptions.None).Length - 1);
@@ -74,7 +74,7 @@ public class ConvertTests
             PickFolder(form, source);
             using (Dialogs dialogs = StartConverting(form, Ui.NewFolder(), DialogResult.OK))
             {
-                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "workerThread").IsAlive);
 
                 Assert.Equal("Start", Ui.Get<Button>(form, "button2").Text);
                 Assert.Contains("Q1.pdf", Assert.Single(dialogs.Messages));
@@ -96,7 +96,7 @@ public class ConvertTests
             using (Dialogs dialogs = StartConverting(form, output, DialogResult.Yes))
             {
                 Ui.Click(form, "button1_Click");
-                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "func").IsAlive);
+                Ui.PumpUntil(() => !Ui.Get<Thread>(form, "workerThread").IsAlive);
 
                 Assert.Equal("Do you want to Abort Converting operation...?", dialogs.Messages[0]);
                 Assert.StartsWith("Conversion Aborted!!", dialogs.Messages[1]);
@@ -116,7 +116,7 @@ public class ConvertTests
             Ui.Click(form, "pbPpt2PdfG_Click");
 
             Assert.Equal(new[] { "No any Source Files Found!" }, dialogs.Messages);
-            Assert.Null(Ui.Get<Thread>(form, "func"));
+            Assert.Null(Ui.Get<Thread>(form, "workerThread"));
         }
     }
 
