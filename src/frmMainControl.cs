@@ -1095,7 +1095,7 @@ namespace Mbox2Pst
                 return strfileFullName;
         }
 
-        private string ConvertToLower(string strOriginal)
+        private string ConvertToTitleCase(string strOriginal)
         {
             return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(strOriginal.ToLower());
         }
